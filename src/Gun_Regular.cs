@@ -94,9 +94,9 @@ public class Gun_Regular : MonoBehaviour
 
     void Reload()
     {
-        CancelInvoke();
         if (canFire)
         {
+            CancelInvoke();
             canFire = false;
             // InputName returns a length that is used as the delay, so firing stays blocked until
             // the reload animation ends.

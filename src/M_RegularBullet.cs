@@ -32,6 +32,8 @@ public class M_RegularBullet : M_GenericBullet
 
     public override void Shoot()
     {
+        // A miss clears hitInfo, so the mark of an earlier hit goes with it.
+        isShoot = false;
         if (Physics.Raycast(new Ray(trans.position, trans.forward), out hitInfo, bulletInfo.distance, bulletInfo.layerMask))
         {
             // Any exception here is swallowed, so the bullet is still deactivated for reuse.
