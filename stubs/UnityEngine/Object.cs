@@ -81,7 +81,7 @@ namespace UnityEngine
 				return clone;
 			}
 			System.Type t = value.GetType();
-			if (value is Object || value is System.Delegate || t.IsValueType || (t.Attributes & TypeAttributes.Serializable) == 0 || t.Assembly == typeof(object).Assembly)
+			if (value is Object || value is System.Delegate || t.IsValueType || !t.IsDefined(typeof(System.SerializableAttribute), false) || t.Assembly == typeof(object).Assembly)
 			{
 				return value;
 			}
