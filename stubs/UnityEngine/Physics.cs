@@ -119,12 +119,13 @@ namespace UnityEngine
 				int side = -1;
 				for (int i = 0; i < 3 && near <= far; i++)
 				{
-					float o = ray.origin[i], d = ray.direction[i], a = (c.min[i] - o) / d, b = (c.max[i] - o) / d;
+					float o = ray.origin[i], d = ray.direction[i];
 					if (d == 0)
 					{
 						near = o < c.min[i] || o > c.max[i] ? float.MaxValue : near;
 						continue;
 					}
+					float a = (c.min[i] - o) / d, b = (c.max[i] - o) / d;
 					if (System.Math.Min(a, b) > near)
 					{
 						near = System.Math.Min(a, b);
