@@ -115,6 +115,7 @@ namespace UnityEngine
 				{
 					continue;
 				}
+				Vector3 lo = c.min, hi = c.max;
 				float near = 0, far = distance;
 				int side = -1;
 				for (int i = 0; i < 3 && near <= far; i++)
@@ -122,10 +123,10 @@ namespace UnityEngine
 					float o = ray.origin[i], d = ray.direction[i];
 					if (d == 0)
 					{
-						near = o < c.min[i] || o > c.max[i] ? float.MaxValue : near;
+						near = o < lo[i] || o > hi[i] ? float.MaxValue : near;
 						continue;
 					}
-					float a = (c.min[i] - o) / d, b = (c.max[i] - o) / d;
+					float a = (lo[i] - o) / d, b = (hi[i] - o) / d;
 					if (System.Math.Min(a, b) > near)
 					{
 						near = System.Math.Min(a, b);
