@@ -46,6 +46,7 @@ public class Enemys1 : MonoBehaviour
 		MoveTo();
 		if(transform.position.y<=-25f)
 			{
+				m_spawn.m_enemyCount--;
 				Destroy(this.gameObject);
 			}
 	}
@@ -97,11 +98,13 @@ public class Enemys1 : MonoBehaviour
 				{
 					enemyState = EnemyState.Walking;
 					Vector3 randomPos = new Vector3(Random.Range(-3f, 3f), 0, Random.Range(-3f, 3f));
-					targetPosition = transform.position;
+					targetPosition = transform.position + randomPos;
 				}
 				lastThinkTime = Time.realtimeSinceStartup;
 			}		
 		}
+		// A hit shows as the Hit state for one frame; FixedUpdate set it and this has read it.
+		isShooting = false;
 	}
 
 	void RotateTo()
@@ -127,7 +130,6 @@ public class Enemys1 : MonoBehaviour
 			isShooting = true;
 			enemyLife--;
 			ZombieDead();
-			isShooting = false;
 			M_RegularBullet.isShoot = false;
 		}
 
@@ -142,15 +144,15 @@ public class Enemys1 : MonoBehaviour
 
 		if (this.enemyState == EnemyState.Walking) 
 		{
-			if (Vector3.Distance (transform.position, player.transform.position) <= 0.5)
+			if (Vector3.Distance (transform.position, targetPosition) <= 0.5)
 			{
 				this.enemyState = EnemyState.Idle;
 			} 
 			else 
 			{
 				// Each fixed step moves at most 0.1 units, whatever the distance.
-				Vector3 delta = Vector3.ClampMagnitude (player.transform.position-transform.position, 0.1f);
-				transform.LookAt (new Vector3 (player.transform.position.x, transform.position.y, player.transform.position.z));
+				Vector3 delta = Vector3.ClampMagnitude (targetPosition-transform.position, 0.1f);
+				transform.LookAt (new Vector3 (targetPosition.x, transform.position.y, targetPosition.z));
 				characterController.Move (delta);
 				obj.animation.Play("walk1");
 			}
@@ -188,7 +190,7 @@ public class Enemys1 : MonoBehaviour
 
 	/// <summary>
 	/// This must run before the first kill. The spawner count goes up here and down once in
-	/// ZombieDead.
+	/// ZombieDead, or in Update when the zombie falls away.
 	/// </summary>
 	public void Init(EnemySpawn1 spawn)
 	{

@@ -146,8 +146,9 @@ public class Gun_Regular : MonoBehaviour
 
     void FinishedHiding()
     {
-        FPS_Weapons.FinishedHiding();
+        // Deactivates first, so a switch to this same weapon shows it again rather than hiding it.
         gameObject.SetActive(false);
+        FPS_Weapons.FinishedHiding();
     }
 
     void OnEnable()

@@ -72,7 +72,7 @@ public class WeaponTests : Play
 	}
 
 	[Fact]
-	public void SwitchingHidesTheGunThenDrawsTheChosenOneAndWrapsToTheFirst()
+	public void SwitchingHidesTheGunThenDrawsTheChosenOneWrapsToTheFirstAndRedrawsItself()
 	{
 		Draw();
 		FPS_Weapons.SwitchWeapon(1);
@@ -91,6 +91,10 @@ public class WeaponTests : Play
 		FPS_Weapons.SwitchWeapon();
 		Wait(0.6f);
 		Assert.True(Gun("rifle").gameObject.activeSelf);
+		FPS_Weapons.SwitchWeapon(0);
+		Wait(1.1f);
+		Fire();
+		Assert.Equal("Bullets: 64/350", Ammo);
 	}
 
 	[Fact]

@@ -16,11 +16,17 @@ public class ZombieTests : Play
 	}
 
 	[Fact]
-	public void FiveHitsKillAZombieWithBloodAndScore()
+	public void AHitMakesAZombieFlinchAndFiveKillItWithBloodAndScore()
 	{
+		Tap(400, 240);
 		Draw();
 		GameObject fat = Find("zombie_fat(Clone)");
-		ShootAt(fat, 4);
+		ShootAt(fat, 3);
+		Find("Main Camera").transform.LookAt(fat.transform);
+		Fire();
+		Engine.Frame();
+		Assert.Equal("hit", fat.transform.GetChild(0).gameObject.animation.playing);
+		Wait(0.2f);
 		Assert.Contains(fat, Engine.objects);
 		ShootAt(fat, 1);
 		Assert.DoesNotContain(fat, Engine.objects);
