@@ -57,7 +57,6 @@ public class Enemys1 : MonoBehaviour
 		{
 			m_agent.SetDestination(player.transform.position);
 			RotateTo();
-			Vector3 dir = transform.position - player.transform.position;
 			if(!isShooting)
 			{
 				enemyState = EnemyState.Walk;
